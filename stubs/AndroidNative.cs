@@ -72,7 +72,8 @@ namespace com.sdkUnity
         // Where w or h is 0, the icon is a 100-pixel square at x, y.
         public static void showVideoIcon(string imgName, string position, int x, int y, int w, int h, bool animation)
         {
-            icon = new float[] { x, y, w == 0 || h == 0 ? 100 : w, w == 0 || h == 0 ? 100 : h };
+            bool square = w == 0 || h == 0;
+            icon = new float[] { x, y, square ? 100 : w, square ? 100 : h };
             Debug.Log("[ad layer] video icon " + imgName + " shown at " + x + "," + y);
         }
 
