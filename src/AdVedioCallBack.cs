@@ -41,9 +41,10 @@ public class AdVedioCallBack : MonoBehaviour
                 if (callback != null)
                 {
                     Debug.Log("+++ VedioCallBack.Invoke()");
-                    // The callback is kept after running, so each later success message invokes it
-                    // again until replaced.
                     callback();
+                    // Cleared after one call so a later video's success message cannot grant this
+                    // reward again.
+                    callback = null;
                 }else
                 {
                     Debug.Log("+++ callback is null !!!");

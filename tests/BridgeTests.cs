@@ -27,7 +27,7 @@ public class BridgeTests : BridgeTest
     }
 
     [Fact]
-    public void VideoResultRunsTheCallbackNextFrameOnEachSuccess()
+    public void VideoResultRunsTheCallbackNextFrameOnlyOnce()
     {
         int rewards = 0;
         AdVedioCallBack.Instance.SetCallback(() => rewards++);
@@ -39,7 +39,7 @@ public class BridgeTests : BridgeTest
         UnityPlayer.UnitySendMessage("AdVedioCallBack", "handleResult", "0");
         Host.Frame();
         Assert.Contains("video 7 shown", Log);
-        Assert.Equal(2, rewards);
+        Assert.Equal(1, rewards);
     }
 
     [Fact]
