@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class Evledex4Unity
 {
-    private readonly string AdndroidAdPackageName = "com.sdkUnity.UnityApiAbsent";
+    private readonly string AndroidAdClassName = "com.sdkUnity.UnityApiAbsent";
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
     private readonly string AndroidPayClassName = "pay.unity.UnityPayAbsent";
     /// <summary>
@@ -28,7 +28,7 @@ public class Evledex4Unity
 
     AndroidJavaClass mAndroidAdClass;
     AndroidJavaClass mAndroidPayClass;
-    AndroidJavaObject mAdnroidGameObj;
+    AndroidJavaObject mAndroidGameObj;
     AndroidJavaObject mActivity;
     AndroidJavaObject mWindow;
 
@@ -53,7 +53,7 @@ public class Evledex4Unity
     {
         if (null == mAndroidAdClass)
         {
-            mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
         }
         if (null == mAndroidPayClass)
         {
