@@ -89,7 +89,7 @@ public class Evledex4Unity
         // Called before the component is added; Awake then sets AdVedioCallBack.Instance, which
         // later calls rely on.
         SetHandleName(go.name);
-        AdVedioCallBack ad = go.AddComponent<AdVedioCallBack>();
+        go.AddComponent<AdVedioCallBack>();
 
         GameObject go1 = new GameObject();
         go1.name = "PayCallback";
@@ -97,7 +97,7 @@ public class Evledex4Unity
         {
             mAndroidPayClass.CallStatic("setHandleName", go1.name); //初始化
         }
-        AdPayCallback pay = go1.AddComponent<AdPayCallback>();
+        go1.AddComponent<AdPayCallback>();
     }
     void SetHandleName(string name)
     {
@@ -411,8 +411,7 @@ public class Evledex4Unity
         // native side reports success.
         ShowVideoAd("29");
 
-        FHADCombine fhads = Singleton<FHADs>.Instance.m_AdCombine;
-        AdVedioCallBack.Instance.SetCallback(fhads.Combine_Reward_Complete);
+        AdVedioCallBack.Instance.SetCallback(Singleton<FHADs>.Instance.m_AdCombine.Combine_Reward_Complete);
         lastVideoName = name;
     }
     public void GetBuff()
